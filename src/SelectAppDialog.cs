@@ -234,7 +234,7 @@ namespace CustomizeKeyAppSelDlg
                 this.OKButton.Text = UAPAppSelectorModel.Instance.StrOK;
                 this.CancelBtn.Text = UAPAppSelectorModel.Instance.StrCancel;
 
-                this.listViewStoreApp.View = View.Details;
+                this.listViewStoreApp.View = System.Windows.Forms.View.Details;
                 this.listViewStoreApp.HeaderStyle = ColumnHeaderStyle.None;
 
                 // A single 500-pixel column with no header makes Details view look like a plain
