@@ -60,6 +60,9 @@ namespace CustomizeKeyAppSelDlg
         public SelectAppDialog(bool bIsWin10 = false)
         {
             this.InitializeComponent();
+            // Both tabs' ImageKey is set once their model has loaded, in either order; Mono's
+            // TabPage.ImageKey needs the tab control's image list already in place.
+            this.MainTabControl.ImageList = tabImageList;
 
             // Once the form has closed, the worker completion handlers check this flag and return
             // early, so they do not marshal onto a form whose handle may already be gone.
@@ -196,7 +199,6 @@ namespace CustomizeKeyAppSelDlg
                 this.tabPageStdAloneApp.ImageKey = StandAloneAppKeyImageList;
 
                 this.MainTabControl.Dock = DockStyle.Fill;
-                this.MainTabControl.ImageList = tabImageList;
             }
             catch (Exception)
             {
