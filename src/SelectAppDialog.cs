@@ -582,7 +582,7 @@ namespace CustomizeKeyAppSelDlg
                 {
                     // Clearing the selection on the tab being left means OK reflects only what is
                     // selected on the visible tab.
-                    this.listViewStoreApp.FocusedItem = null;
+                    this.listViewStoreApp.SelectedItems.Clear();
 
                     if (this.treeViewStandAloneApp.SelectedNode != null)
                     {

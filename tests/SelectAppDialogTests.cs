@@ -79,6 +79,26 @@ namespace Tests
         }
 
         [Fact]
+        public void LeavingTheStoreTabClearsItsSelection()
+        {
+            using (var dialog = Dialogs.Open())
+            {
+                var tabs = Dialogs.Find<TabControl>(dialog, "MainTabControl");
+                ListView list = Dialogs.List(dialog);
+                tabs.SelectedIndex = 1;
+                list.Items[0].Selected = true;
+
+                tabs.SelectedIndex = 0;
+                tabs.SelectedIndex = 1;
+
+                Assert.Empty(list.SelectedItems);
+                Assert.False(Dialogs.OK(dialog).Enabled);
+                list.Items[0].Selected = true;
+                Assert.True(Dialogs.OK(dialog).Enabled);
+            }
+        }
+
+        [Fact]
         public void SetBkColorLaysTheImageOverTheColour()
         {
             string logo = Path.Combine(Dialogs.Stubs, "ProgramFiles", "WindowsApps",
