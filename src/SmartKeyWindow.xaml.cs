@@ -209,6 +209,7 @@ namespace CustomizeKeyAppSelDlg
                         _getAppInfo.DisplayName = model.Name;
                         _getAppInfo.ApplicationType = model.Type;
                         _getAppInfo.AppPath = model.Path;
+                        _getAppInfo.FullName = null;
                         _selectAppDlgResult = SelectAppDlgResult.OK;
 
                         Visibility = System.Windows.Visibility.Hidden;
@@ -223,8 +224,7 @@ namespace CustomizeKeyAppSelDlg
             else if (this.StoreTabItem.IsSelected)
             {
                 // A store selection records the AppUserModelId as AppPath and also sets FullName;
-                // the desktop branch leaves FullName untouched, so it keeps whatever a previous
-                // store pick stored.
+                // the desktop branch clears FullName, as SelectAppDialog leaves it for a desktop pick.
                 PackageView package = StoreListView.SelectedItem as PackageView;
                 if (package != null)
                 {
