@@ -65,8 +65,7 @@ namespace CustomizeKeyAppSelDlg
             InitializeComponent();
             MatchCultureInfo();
             InitTheme();
-            // A static event; the handler keeps this window reachable for as long as the
-            // subscription lasts, and Dispose does not remove it.
+            // A static event; the handler keeps this window reachable until Dispose removes it.
             SystemParameters.StaticPropertyChanged += SystemParameters_StaticPropertyChanged;
 
             Title = Properties.Resources.strtitle;
@@ -438,6 +437,7 @@ namespace CustomizeKeyAppSelDlg
 
         public void Dispose()
         {
+            SystemParameters.StaticPropertyChanged -= SystemParameters_StaticPropertyChanged;
         }
 
         #endregion Implement IDisposable
