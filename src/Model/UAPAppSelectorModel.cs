@@ -84,8 +84,9 @@ namespace CustomizeKeyAppSelDlg.Model
                         continue;
                     }
 
-                    string logo = package.Logo == null ? string.Empty : package.Logo.LocalPath;
-                    if (package.Id.Name == StorePackageName && File.Exists(logo))
+                    string logo = package.Logo.LocalPath;
+                    bool hasLogo = File.Exists(logo);
+                    if (package.Id.Name == StorePackageName && hasLogo)
                     {
                         StoreApplicationIcon = logo;
                     }
@@ -93,7 +94,7 @@ namespace CustomizeKeyAppSelDlg.Model
                     foreach (var entry in package.GetAppListEntries())
                     {
                         string key = entry.AppUserModelId;
-                        ImageList.Images.Add(key, File.Exists(logo) ? Image.FromFile(logo) : new Bitmap(ImageList.ImageSize.Width, ImageList.ImageSize.Height));
+                        ImageList.Images.Add(key, hasLogo ? Image.FromFile(logo) : new Bitmap(ImageList.ImageSize.Width, ImageList.ImageSize.Height));
                         UAPModelList.Add(new UAPModelInfo
                         {
                             DisplayName = entry.DisplayInfo.DisplayName,
