@@ -169,11 +169,13 @@ namespace CustomizeKeyAppSelDlg
 
         /// <summary>
         /// Closing is always cancelled, so the window is only ever hidden; Cancel, the title-bar
-        /// close button and Close() all end here, so the same instance and its GetAppInfo stay
-        /// readable through the ISelectApplication properties after the dialog disappears.
+        /// close button and Close() all end here and answer Cancel, so a reused window does not
+        /// keep an earlier OK. The same instance and its GetAppInfo stay readable through the
+        /// ISelectApplication properties after the dialog disappears.
         /// </summary>
         private void SmartKeyWindow_Closing(object sender, CancelEventArgs e)
         {
+            _selectAppDlgResult = SelectAppDlgResult.Cancel;
             // block close call
             e.Cancel = true;
             // hide but not close
@@ -188,8 +190,7 @@ namespace CustomizeKeyAppSelDlg
 
         /// <summary>
         /// OK hides the window directly rather than calling Close(), so _selectAppDlgResult stays
-        /// OK; going through Close() would still only hide, but Cancel sets the result before
-        /// closing.
+        /// OK; going through Close() would still only hide, but the Closing handler answers Cancel.
         /// </summary>
         private void OKBtn_Click(object sender, RoutedEventArgs e)
         {
