@@ -213,12 +213,11 @@ namespace CustomizeKeyAppSelDlg
         /// </summary>
         public Bitmap SetBkColor(string largeBmp, System.Drawing.Color color)
         {
-            Bitmap inputImage = new Bitmap(largeBmp);
-
             // Premultiplied ARGB makes the alpha blending in DrawImage correct over the cleared
             // background.
             Bitmap resultImage = new Bitmap(100, 100, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
 
+            using (Bitmap inputImage = new Bitmap(largeBmp))
             using (Graphics g = Graphics.FromImage(resultImage))
             {
                 g.Clear(color);
