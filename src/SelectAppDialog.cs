@@ -75,8 +75,8 @@ namespace CustomizeKeyAppSelDlg
                 // thread.
                 if (!DesktopAppSelectorModel.Instance.IsLoaded())
                 {
-                    _bStandAloneAppWorker.DoWork += BWorker_DoWork;
-                    _bStandAloneAppWorker.RunWorkerCompleted += BWorker_RunWorkerCompleted;
+                    _bStandAloneAppWorker.DoWork += StandAloneAppWorker_DoWork;
+                    _bStandAloneAppWorker.RunWorkerCompleted += StandAloneAppWorker_RunWorkerCompleted;
                     _bStandAloneAppWorker.RunWorkerAsync();
                 }
                 else
@@ -278,7 +278,7 @@ namespace CustomizeKeyAppSelDlg
 
         #endregion
 
-        private void BWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void StandAloneAppWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (this._isCanceled)
             {
@@ -293,7 +293,7 @@ namespace CustomizeKeyAppSelDlg
             }));
         }
 
-        private void BWorker_DoWork(object sender, DoWorkEventArgs e)
+        private void StandAloneAppWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             // This runs on a thread pool thread, so it must not touch any control.
             DesktopAppSelectorModel.Instance.LoadApps();
@@ -427,14 +427,14 @@ namespace CustomizeKeyAppSelDlg
         /// </summary>
         /// <param name="sender">The button is the sender</param>
         /// <param name="e">The event data</param>
-        private void button2_Click(object sender, EventArgs e)
+        private void CancelBtn_Click(object sender, EventArgs e)
         {
             // Closing by any other means leaves the result at its default value.
             _selectAppDlgResult = SelectAppDlgResult.Cancel;
             this.Close();
         }
         /// <summary>
-        /// OK BUtton click handler
+        /// OK Button click handler
         /// </summary>
         /// <param name="sender">The OKButton is the sender</param>
         /// <param name="e">The event data</param>
@@ -713,7 +713,7 @@ namespace CustomizeKeyAppSelDlg
             this.CancelBtn.TabIndex = 2;
             this.CancelBtn.Text = "&Cancel";
             this.CancelBtn.UseVisualStyleBackColor = true;
-            this.CancelBtn.Click += new System.EventHandler(this.button2_Click);
+            this.CancelBtn.Click += new System.EventHandler(this.CancelBtn_Click);
             // 
             // SelectAppDialog
             // 

@@ -316,7 +316,7 @@ namespace CustomizeKeyAppSelDlg
         }
 
 
-        private static string _darkResoucePath =
+        private static string _darkResourcePath =
             "pack://application:,,,/CustomizeKeyAppSelDlg;component/Theme/Dark/SolidBrush.xaml";
 
         private static string _highContrastPath =
@@ -425,7 +425,7 @@ namespace CustomizeKeyAppSelDlg
             }
             else
             {
-                uri = new Uri(_darkResoucePath, UriKind.RelativeOrAbsolute);
+                uri = new Uri(_darkResourcePath, UriKind.RelativeOrAbsolute);
             }
 
             if (this.Resources.MergedDictionaries.Count > 0)
