@@ -10,7 +10,6 @@ namespace CustomizeKeyAppSelDlg
     using System.Windows.Media;
     using CustomizeKeyAppSelDlg.Model;
     using System.ComponentModel;
-    using System.Linq;
 
     using TreeNode = System.Windows.Forms.TreeNode;
     using ImageList = System.Windows.Forms.ImageList;
@@ -172,18 +171,15 @@ namespace CustomizeKeyAppSelDlg
         {
             try
             {
-                var items = new List<Item>();
-                items.Add(DesktopAppSelectorModel.Instance.DesktopDirectoryItem);
-
                 tabImageList.Images.Add(StandAloneAppKeyImageList, DesktopAppSelectorModel.Instance.Win10StandaloneApplicationImage);
 
                 // The root is the desktop directory item. Its node gets no Tag, so selecting the
                 // root leaves the OK button state unchanged.
-                var mainItem = items.First() as DirectoryItem;
+                var mainItem = DesktopAppSelectorModel.Instance.DesktopDirectoryItem;
 
                 var node = new TreeNode(mainItem.Name);
-                node.ImageKey = mainItem.ImageKey.ToString();
-                node.SelectedImageKey = mainItem.ImageKey.ToString();
+                node.ImageKey = mainItem.ImageKey;
+                node.SelectedImageKey = mainItem.ImageKey;
 
                 // Node image keys, including "Folder", are looked up in the model's ImageList, so
                 // those keys must exist there.
@@ -491,7 +487,7 @@ namespace CustomizeKeyAppSelDlg
             {
                 foreach (UAPModelInfo app in UAPAppSelectorModel.Instance.UAPModelList)
                 {
-                    var listItem = new ListViewItem(app.DisplayName, app.ImageKey.ToString());
+                    var listItem = new ListViewItem(app.DisplayName, app.ImageKey);
                     listItem.Tag = app;
                     listViewStoreApp.Items.Add(listItem);
                 }
@@ -536,8 +532,8 @@ namespace CustomizeKeyAppSelDlg
                         var node = new TreeNode(item.Name);
 
                         // The file's own ImageKey selects its icon in the model's ImageList.
-                        node.ImageKey = item.ImageKey.ToString();
-                        node.SelectedImageKey = item.ImageKey.ToString();
+                        node.ImageKey = item.ImageKey;
+                        node.SelectedImageKey = item.ImageKey;
 
                         // set the tag property to the current item
                         node.Tag = item;

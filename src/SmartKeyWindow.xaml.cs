@@ -3,7 +3,6 @@ using CustomizeKeyAppSelDlg.Model;
 using CustomizeKeyAppSelDlg.Properties;
 using CustomizeKeyAppSelDlg.View;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;
@@ -358,13 +357,7 @@ namespace CustomizeKeyAppSelDlg
         {
             if (AloneApps.Count == 0)
             {
-                List<Item> files = new List<Item>();
-                files.Clear();
-                files.Add(DesktopAppSelectorModel.Instance.DesktopDirectoryItem);
-                foreach (Item node in files)
-                {
-                    AloneApps.Add(node);
-                }
+                AloneApps.Add(DesktopAppSelectorModel.Instance.DesktopDirectoryItem);
             }
         }
 
